@@ -1,0 +1,65 @@
+using System;
+using System.Timers;
+using System.Windows;
+
+namespace ControlModule.Lib
+{
+    class Timer
+    {
+        private static System.Timers.Timer t1;
+        /// <summary>
+        /// A non-null random marks a running timer, so a repeated start creates no second timer.
+        /// </summary>
+        public static System.Random random = null;
+        private static int tn { get; set; }
+        public static int Interval { get; set; } = 0;
+        public static void startTimer()
+        {
+            // The pattern plays on every call, even when the timer is already running.
+            turnON();
+            if (random != null) return;
+            random = new System.Random();
+            // Next(1, 5) returns 1 to 4, so the period is 500, 1000, 1500 or 2000 ms, fixed for
+            // the life of t1.
+            tn = random.Next(1, 5);
+            tn *= 500;
+            t1 = new System.Timers.Timer(tn);
+            // System.Timers.Timer repeats by default and raises Elapsed on a pool thread.
+            t1.Elapsed += OnTimedEvent;
+            t1.Start();
+        }
+        public static void stopTimer()
+        {
+            random = new System.Random();
+            // Clearing random lets the next startTimer build a fresh timer.
+            random = null;
+            if (t1 == null) return;
+            t1.Stop();
+            t1.Stop();
+            t1.Close();
+            Data.Show.Msg("\nTimer Stopped:  " + DateTime.Now.ToLongTimeString());
+        }
+        private static void OnTimedEvent(object sender, ElapsedEventArgs e)
+        {
+            if (t1 == null) stopTimer();
+            try
+            {
+                Data.Show.Msg("\nTimer Activated: " + DateTime.Now.ToLongTimeString());
+                turnON();
+            }
+            catch (Exception ex)
+            {
+                Data.Show.Msg("aTimer Error: " + ex.Message);
+            }
+        }
+        /// <summary>
+        /// The pattern takes about 350 ms plus send time, which is under the shortest 500 ms
+        /// period.
+        /// </summary>
+        private async static void turnON()
+        {
+            await BlinkLed.RunningON();
+            await BlinkLed.RunningOFF();
+        }
+    }
+}
