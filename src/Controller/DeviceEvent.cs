@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using System.Net.Sockets;
 using System.Windows.Controls;
 using ControlModule.Lib;
-using ControlModule.Lib.Data;
+using static ControlModule.Lib.Data;
 using ControlModule.Model;
 
 namespace ControlModule.Controller

@@ -2,7 +2,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using ControlModule.Controller;
-using ControlModule.Lib.Data;
+using static ControlModule.Lib.Data;
 
 namespace ControlModule.Model
 {

@@ -2,7 +2,7 @@
 
 using System.Windows;
 using System.Windows.Controls;
-using ControlModule.Lib.Data;
+using static ControlModule.Lib.Data;
 using ControlModule.Controller;
 
 #endregion
