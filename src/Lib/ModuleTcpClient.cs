@@ -44,7 +44,7 @@ namespace ControlModule.Lib
         //==================Client Process
         private static void ClientProcess(string data)
         {
-            // A refused or unreachable connection throws here and is handled in ClientAsync.
+            // Connect and write errors throw here and are handled in ClientAsync.
             using (TcpClient client = new TcpClient(ip, port))
             using (NetworkStream stream = client.GetStream())
             {
@@ -52,7 +52,7 @@ namespace ControlModule.Lib
                 client.SendBufferSize = 512;
                 client.SendTimeout = 100;
                 Data.Show.Msg("\nClient: " + ip + ":" + port + ": " + data);
-                _ = stream.WriteAsync(Encoding.UTF8.GetBytes(data), 0, Encoding.UTF8.GetBytes(data).Length);
+                stream.Write(Encoding.UTF8.GetBytes(data), 0, Encoding.UTF8.GetBytes(data).Length);
                 stream.WriteTimeout = 1000;
                 // Blinks output 8 as a send indicator without waiting for it.
                 TxLedStatus();

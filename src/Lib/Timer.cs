@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Timers;
 using System.Windows;
 
@@ -16,7 +17,7 @@ namespace ControlModule.Lib
         public static void startTimer()
         {
             // The pattern plays on every call, even when the timer is already running.
-            turnON();
+            _ = turnON();
             if (random != null) return;
             random = new System.Random();
             // Next(1, 5) returns 1 to 4, so the period is 500, 1000, 1500 or 2000 ms, fixed for
@@ -39,13 +40,13 @@ namespace ControlModule.Lib
             t1.Close();
             Data.Show.Msg("\nTimer Stopped:  " + DateTime.Now.ToLongTimeString());
         }
-        private static void OnTimedEvent(object sender, ElapsedEventArgs e)
+        private static async void OnTimedEvent(object sender, ElapsedEventArgs e)
         {
             if (t1 == null) stopTimer();
             try
             {
                 Data.Show.Msg("\nTimer Activated: " + DateTime.Now.ToLongTimeString());
-                turnON();
+                await turnON();
             }
             catch (Exception ex)
             {
@@ -56,7 +57,7 @@ namespace ControlModule.Lib
         /// The pattern takes about 350 ms plus send time, which is under the shortest 500 ms
         /// period.
         /// </summary>
-        private async static void turnON()
+        private async static Task turnON()
         {
             await BlinkLed.RunningON();
             await BlinkLed.RunningOFF();
