@@ -30,10 +30,7 @@ namespace ControlModule.Lib
         #endregion
         #region General orders
         internal const string On0 = "on0";
-        /// <summary>
-        /// The output 0 off constant is named off, but its value follows the offN pattern.
-        /// </summary>
-        internal const string off = "off0";
+        internal const string Off0 = "off0";
         internal const string On1 = "on1";
         internal const string Off1 = "off1";
         internal const string On2 = "on2";

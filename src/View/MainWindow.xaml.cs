@@ -19,7 +19,7 @@ namespace ControlModule
         private readonly EventUser eventUser;
         // Orders of outputs 0 to 5
         private static readonly string[] onOrders = { ControlData.On0, ControlData.On1, ControlData.On2, ControlData.On3, ControlData.On4, ControlData.On5 };
-        private static readonly string[] offOrders = { ControlData.off, ControlData.Off1, ControlData.Off2, ControlData.Off3, ControlData.Off4, ControlData.Off5 };
+        private static readonly string[] offOrders = { ControlData.Off0, ControlData.Off1, ControlData.Off2, ControlData.Off3, ControlData.Off4, ControlData.Off5 };
 
         public MainWindow()
         {
