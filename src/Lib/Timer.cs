@@ -7,12 +7,12 @@ namespace ControlModule.Lib
 {
     class Timer
     {
-        private static System.Timers.Timer t1;
+        private static System.Timers.Timer aTimer;
         /// <summary>
         /// A non-null random marks a running timer, so a repeated start creates no second timer.
         /// </summary>
         public static System.Random random = null;
-        private static int tn { get; set; }
+        private static int period { get; set; }
         public static int Interval { get; set; } = 0;
         public static void startTimer()
         {
@@ -21,28 +21,26 @@ namespace ControlModule.Lib
             if (random != null) return;
             random = new System.Random();
             // Next(1, 5) returns 1 to 4, so the period is 500, 1000, 1500 or 2000 ms, fixed for
-            // the life of t1.
-            tn = random.Next(1, 5);
-            tn *= 500;
-            t1 = new System.Timers.Timer(tn);
+            // the life of aTimer.
+            period = random.Next(1, 5);
+            period *= 500;
+            aTimer = new System.Timers.Timer(period);
             // System.Timers.Timer repeats by default and raises Elapsed on a pool thread.
-            t1.Elapsed += OnTimedEvent;
-            t1.Start();
+            aTimer.Elapsed += OnTimedEvent;
+            aTimer.Start();
         }
         public static void stopTimer()
         {
-            random = new System.Random();
             // Clearing random lets the next startTimer build a fresh timer.
             random = null;
-            if (t1 == null) return;
-            t1.Stop();
-            t1.Stop();
-            t1.Close();
+            if (aTimer == null) return;
+            aTimer.Stop();
+            aTimer.Close();
             Data.Show.Msg("\nTimer Stopped:  " + DateTime.Now.ToLongTimeString());
         }
         private static async void OnTimedEvent(object sender, ElapsedEventArgs e)
         {
-            if (t1 == null) stopTimer();
+            if (aTimer == null) stopTimer();
             try
             {
                 Data.Show.Msg("\nTimer Activated: " + DateTime.Now.ToLongTimeString());
