@@ -19,13 +19,12 @@ namespace ControlModule.Lib
         private static IPAddress GetIPV4(IPHostEntry HostInformation)
         {
             // Picks the first IPv4 entry. If no entry is IPv4, n ends equal to the array length
-            // and line 29 throws; getIP catches and logs that.
-            IPAddress[] iPAddress = HostInformation.AddressList;
+            // and the return line throws; getIP catches and logs that.
+            IPAddress[] addresses = HostInformation.AddressList;
             int n = 0;
-            foreach (IPAddress item in iPAddress)
+            foreach (IPAddress item in addresses)
             {
-                // n is the position of item, so this tests the current entry.
-                if (iPAddress[n].AddressFamily.Equals(AddressFamily.InterNetwork)) break;
+                if (item.AddressFamily.Equals(AddressFamily.InterNetwork)) break;
                 n = n + 1;
             }
             return HostInformation.AddressList[n];
@@ -35,11 +34,11 @@ namespace ControlModule.Lib
         {
             try
             {
-                string stbHostName = Dns.GetHostName();
-                Data.Show.Msg("\nMy PC hostname: " + stbHostName);
+                string hostName = Dns.GetHostName();
+                Data.Show.Msg("\nMy PC hostname: " + hostName);
                 serverIP = GetIPV4(Dns.GetHostEntry(Dns.GetHostName())).ToString();
-                Data.Show.Msg("\nMy PC IP: " + serverIP.ToString());
-                pcIPTextBlock.Text = serverIP.ToString() + " (" + stbHostName + ")";
+                Data.Show.Msg("\nMy PC IP: " + serverIP);
+                pcIPTextBlock.Text = serverIP + " (" + hostName + ")";
                 // The port shown is fixed display text and is not read from any setting.
                 pcPortTextBlock.Text = "51111 (Fixed)";
                 return serverIP;
@@ -56,17 +55,12 @@ namespace ControlModule.Lib
         public static void IPAddresses(String server)
         {
             IPHostEntry Hosts;
-            ASCIIEncoding ASCII = new ASCIIEncoding();
             try
             {
                 Hosts = Dns.GetHostEntry(server);
                 foreach (IPAddress Current in Hosts.AddressList)
                 {
                     Data.Show.Msg("\nAddressFamily: " + Current.AddressFamily.ToString());
-                    // AddressFamily and ProtocolFamily share the name InterNetworkV6, so only IPv6
-                    // entries read ScopeId. That getter throws for IPv4.
-                    if (Current.AddressFamily.ToString() == ProtocolFamily.InterNetworkV6.ToString())
-                        _ = Current.ScopeId;
                     Data.Show.Msg("\nPC IP Address: " + Current.ToString());
                     Data.Show.Msg("\nAddressBytes: ");
                     Byte[] bytes = Current.GetAddressBytes();
