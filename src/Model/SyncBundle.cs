@@ -52,13 +52,13 @@ namespace ControlModule.Model
             {
                 // Goes through the dispatcher, and the cursor stays overridden until it is set
                 // back to null.
-                Application.Current.Dispatcher.Invoke(new System.Action(() =>
+                Application.Current.Dispatcher.Invoke(() =>
                 {
                     Mouse.OverrideCursor = Cursors.Wait;
-                }));
+                });
 
                 //TcpClient for synch order
-                ModuleTcpClient.ClientAsync(clientIP, 5555, "synch");
+                ModuleTcpClient.ClientAsync(clientIP, DeviceEvent.port, "synch");
                 //Timer
                 await Task.Delay(3000);
                 //Checking status
@@ -74,20 +74,20 @@ namespace ControlModule.Model
                     {
                         MessageBox.Show("Synchronization Done! " + clientIP);
 
-                        Application.Current.Dispatcher.Invoke(new System.Action(() =>
-                        { Mouse.OverrideCursor = null; }));
+                        Application.Current.Dispatcher.Invoke(() =>
+                        { Mouse.OverrideCursor = null; });
                     }
 
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(new System.Action(() =>
+                    Application.Current.Dispatcher.Invoke(() =>
                     {
                         MessageBox.Show("Can't synchronize with your Raspberry Pi server!" +
                         "\n\nDid you enter the correct ip? " + ipTextBox.Text +
                         "\n\nCheck server status or your network connections.");
                         Mouse.OverrideCursor = null;
-                    }));
+                    });
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace ControlModule.Model
                 if (usedIP)
                 {
                     //TcpClient unsynch
-                    ModuleTcpClient.ClientAsync(clientIP, 5555, "unsynch");
+                    ModuleTcpClient.ClientAsync(clientIP, DeviceEvent.port, "unsynch");
                     //Timer
                     await Task.Delay(100);
                     //Changing visualstatus
