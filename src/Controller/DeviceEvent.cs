@@ -62,7 +62,7 @@ namespace ControlModule.Controller
         {
             try
             {
-                // ip adress and port set by OnSync or OnUnsync
+                // ip adress set by Synchronize or unsynchBundle
                 ModuleTcpClient.ClientAsync(ip, port, data);
             }
             catch (System.InvalidOperationException e)
